@@ -300,7 +300,7 @@ public class ShopManager : MonoBehaviour
                         // A click on the rescue boat while it is already selected writes boat type
                         // 0 to both the static field and the saved key. This is the only place in
                         // this file that writes the boat type.
-                        BoatManager.type = 0;
+                        BoatUI.type = 0;
                         PlayerPrefs.SetInt("boatType", 0);
                     }
 

@@ -356,14 +356,13 @@ public class EnemyMovement : MonoBehaviour
                 switch (other.tag)
                 {
                     case "Lethal":
-                        // The stored value is read as a float and multiplied by 3, so 0 adds
-                        // nothing and 2 adds 6.
-                        PlayerLogic.invincibleTimer += PlayerPrefs.GetFloat("Invincible", 0.0f) * 3.0f;
+                        // The stored level is multiplied by 3, so 0 adds nothing and 2 adds 6.
+                        PlayerLogic.invincibleTimer += PlayerPrefs.GetInt("Invincible", 0) * 3.0f;
                         Die();
                         Instantiate(pickupEffect, new Vector2(other.transform.position.x, other.transform.position.y), Quaternion.identity);
                         break;
                     case "Player":
-                        PlayerLogic.invincibleTimer += PlayerPrefs.GetFloat("Invincible", 0.0f) * 3.0f;
+                        PlayerLogic.invincibleTimer += PlayerPrefs.GetInt("Invincible", 0) * 3.0f;
                         Die();
                         Instantiate(pickupEffect, new Vector2(other.transform.position.x, other.transform.position.y), Quaternion.identity);
                         break;

@@ -70,14 +70,14 @@ public class EnemySpawner : MonoBehaviour
         // Friendly mode spawns nothing and leaves the count untouched.
         if (PlayerLogic.friendly)
                 return;
-        PlayerLogic.amountOfSpawnedObjects++;
 
         if (PlayerLogic.lostGame)
             return;
         
         // No more than 300 counted objects may exist at once.
-        if (PlayerLogic.amountOfSpawnedObjects > 300)
+        if (PlayerLogic.amountOfSpawnedObjects >= 300)
             return;
+        PlayerLogic.amountOfSpawnedObjects++;
         
         random = UnityEngine.Random.value;
         randomPlace = UnityEngine.Random.value;

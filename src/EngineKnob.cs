@@ -22,11 +22,11 @@ public class EngineKnob : MonoBehaviour
 
     public float GetNormalizedValue()
     {
-        return 0.0f;
+        return leverPosition / handleMaximumValueForvard;
     }
     public float GetEngineOrder()
     {
-        return 0.0f;
+        return leverPosition;
     }
 
     void Start()

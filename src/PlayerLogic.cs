@@ -39,6 +39,7 @@ public class PlayerLogic : MonoBehaviour
         isPaused = false;
 
         coinsFound = 0;
+        amountOfSpawnedObjects = 0;
         pointsMultiplier = 1;
 
         coinsCollected = 0;

@@ -17,4 +17,22 @@ public class SailingTests
         Engine.Run(1);
         Assert.Equal(0f, SteeringWheel.GetNormalizedValue());
     }
+
+    [Fact]
+    public void EngineKnobFollowsTheDragAndStopsAtItsEnds()
+    {
+        Play.Open("GameScene", ("Capacity", 1));
+        var knob = Play.Get<EngineKnob>("EngineKnob");
+        Program.Run("press EngineKnob -60 0");
+        Program.Run("drag EngineKnob -60 150");
+        Assert.Equal(1f, knob.GetNormalizedValue());
+        Assert.Equal(100f, knob.GetEngineOrder());
+        Engine.Frame(0.02f);
+        Assert.Equal(100f, knob.transform.position.y);
+
+        Program.Run("drag EngineKnob -60 400");
+        Program.Run("release EngineKnob -60 101");
+        Assert.Equal(-1f, knob.GetNormalizedValue());
+        Assert.Equal(-100f, knob.GetEngineOrder());
+    }
 }

@@ -25,15 +25,6 @@ namespace UnityEngine
             return Ints().TryGetValue(key, out var value) ? value : defaultValue;
         }
 
-        /// <summary>
-        /// Ints and floats are kept apart, as in Unity, and no float is ever saved here: a key saved
-        /// with SetInt reads as the default.
-        /// </summary>
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return defaultValue;
-        }
-
         public static void SetInt(string key, int value)
         {
             Ints()[key] = value;

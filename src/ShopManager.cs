@@ -285,11 +285,17 @@ public class ShopManager : MonoBehaviour
                             PlayerPrefs.SetInt("Luxury", 1);
                         }
 
+                        if (PlayerPrefs.GetInt("Kayak", 0) == 2)
+                        {
+                            PlayerPrefs.SetInt("Kayak", 1);
+                        }
+
                         // Selecting the rescue boat involves no payment, sound or billing
                         // animation.
                         PlayerPrefs.SetInt("RescueBoat", 1);
 
                         Provoke("RescueBoat");
+                        Provoke("Kayak");
                         Provoke("Luxury");
                         Provoke("DarkPearl");
                     }
@@ -308,8 +314,8 @@ public class ShopManager : MonoBehaviour
                 }
 
 
-            // Kayak costs 3000. Choosing an owned Kayak clears the rescue boat and lowers
-            // DarkPearl from 2 to 1. Once it is selected, a click does nothing.
+            // Kayak costs 3000. Choosing an owned Kayak clears the rescue boat and lowers Luxury
+            // and DarkPearl from 2 to 1. Once it is selected, a click does nothing.
             case "Kayak":
                 {
                     if (PlayerPrefs.GetInt("Kayak", 0) == 0)
@@ -340,10 +346,16 @@ public class ShopManager : MonoBehaviour
                         {
                             PlayerPrefs.SetInt("DarkPearl", 1);
                         }
+
+                        if (PlayerPrefs.GetInt("Luxury", 0) == 2)
+                        {
+                            PlayerPrefs.SetInt("Luxury", 1);
+                        }
                         PlayerPrefs.SetInt("Kayak", 2);
 
                         Provoke("RescueBoat");
                         Provoke("Kayak");
+                        Provoke("Luxury");
                         Provoke("DarkPearl");
                     }
 
@@ -355,8 +367,9 @@ public class ShopManager : MonoBehaviour
                 }
 
 
-            // Luxury costs 3000. Choosing it clears RescueBoat (1 or 2) and lowers DarkPearl from
-            // 2 to 1. A click while it is selected opens colorChooser instead of doing nothing.
+            // Luxury costs 3000. Choosing it clears RescueBoat (1 or 2) and lowers Kayak and
+            // DarkPearl from 2 to 1. A click while it is selected opens colorChooser instead of
+            // doing nothing.
             case "Luxury":
                 {
                     if (PlayerPrefs.GetInt("Luxury", 0) == 0)
@@ -385,9 +398,15 @@ public class ShopManager : MonoBehaviour
                         {
                             PlayerPrefs.SetInt("DarkPearl", 1);
                         }
+
+                        if (PlayerPrefs.GetInt("Kayak", 0) == 2)
+                        {
+                            PlayerPrefs.SetInt("Kayak", 1);
+                        }
                         PlayerPrefs.SetInt("Luxury", 2);
 
                         Provoke("RescueBoat");
+                        Provoke("Kayak");
                         Provoke("Luxury");
                         Provoke("DarkPearl");
                     }
@@ -401,8 +420,8 @@ public class ShopManager : MonoBehaviour
                     break;
                 }
 
-            // DarkPearl costs 11500. Choosing it mirrors Luxury: RescueBoat is cleared and Luxury
-            // is lowered from 2 to 1.
+            // DarkPearl costs 11500. Choosing it mirrors Luxury: RescueBoat is cleared and Kayak
+            // and Luxury are lowered from 2 to 1.
             case "DarkPearl":
                 {
                     if (PlayerPrefs.GetInt("DarkPearl", 0) == 0)
@@ -431,9 +450,15 @@ public class ShopManager : MonoBehaviour
                         {
                             PlayerPrefs.SetInt("Luxury", 1);
                         }
+
+                        if (PlayerPrefs.GetInt("Kayak", 0) == 2)
+                        {
+                            PlayerPrefs.SetInt("Kayak", 1);
+                        }
                         PlayerPrefs.SetInt("DarkPearl", 2);
 
                         Provoke("RescueBoat");
+                        Provoke("Kayak");
                         Provoke("Luxury");
                         Provoke("DarkPearl");
                     }

@@ -458,6 +458,6 @@ public class EnemyMovement : MonoBehaviour
             Instantiate(sharkedoTorpedo, PlayerLogic.playerPosition, Quaternion.identity);
             yield return new WaitForSeconds(0.02f);
         }
-        Destroy(this.gameObject);
+        Die();
     }
 }

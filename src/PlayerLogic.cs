@@ -111,7 +111,7 @@ public class PlayerLogic : MonoBehaviour
         }
         else
         {
-            if (isPaused == true)
+            if (isPaused == true || paused == true)
             {
                 timeMultiplier = 0;
             }

@@ -89,9 +89,11 @@ public class ChaserTests
         Drop(spawner.reset);
         Assert.Equal(0, PlayerLogic.passangers);
 
+        int slots = PlayerLogic.amountOfSpawnedObjects;
         var sharkedo = Drop(spawner.sharkedo);
         Engine.Run(0.5f);
         Assert.True(sharkedo == null);
+        Assert.Equal(slots - 1, PlayerLogic.amountOfSpawnedObjects);
         int torpedoes = 0;
         for (GameObject torpedo; (torpedo = GameObject.Find("SharkedoTorpedo(Clone)")) != null; torpedoes++) torpedo.name = "counted";
         Assert.Equal(10, torpedoes);

@@ -179,7 +179,7 @@ public class SailingTests
             "You earn points if you go over them.", "You lose seats if they reach your side.", "And points mean money, hehe!",
             "The rest is all yours to try out.", "Use them power ups for example.", "Remember to check up the haven.",
             "There is some good stuff for you to buy.", "That's all for now mate.", "I wish you well in plays to come!" }, lines);
-        Assert.True(PlayerLogic.paused);
+        Assert.Equal(0, PlayerLogic.timeMultiplier);
         Assert.NotNull(GameObject.Find("Orientation"));
         Assert.Equal(0, PlayerLogic.points);
         Assert.Equal(100, PlayerLogic.fuel);

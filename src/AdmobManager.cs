@@ -22,8 +22,8 @@ public class AdmobManager : MonoBehaviour
     void Start()
     {
         
-        // This local literal is what gets passed to Initialize; the appID field is not read here.
-        string appId = "YOUR_ADMOB_APP_ID";
+        // The appID field, as set in the Inspector, is what gets passed to Initialize.
+        string appId = appID;
         MobileAds.Initialize(appId);
 
         Advertisement.Initialize("");
@@ -58,6 +58,21 @@ public class AdmobManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The rewarded video is one shared instance that outlives this scene, so the handlers added in
+    /// Start are taken off again here.
+    /// </summary>
+    void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        this.rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        this.rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+    }
+
+    /// <summary>
     /// Finishes once Unity Ads reports an ad ready, checking once per frame; it shows nothing
     /// itself.
     /// </summary>
@@ -76,8 +91,8 @@ public class AdmobManager : MonoBehaviour
 
     private void RequestRewardBasedVideo()
     {
-        // This local shadows the adUnitId field, so the field's value is not used for the request.
-        string adUnitId = "YOUR_REWARDED_AD_UNIT_ID";
+        // The request uses the adUnitId field, as set in the Inspector.
+        string adUnitId = this.adUnitId;
 
         AdRequest request = new AdRequest.Builder().Build();
         this.rewardBasedVideo.LoadAd(request, adUnitId);
@@ -85,7 +100,8 @@ public class AdmobManager : MonoBehaviour
 
     public void OnClickLoadRewardAd()
     {
-        // A video is shown only after it has loaded; otherwise this logs and starts no new load.
+        // A video is shown only after it has loaded; otherwise this logs. The next video is loaded
+        // once the last one is closed.
         if (this.rewardBasedVideo.IsLoaded())
         {
             this.rewardBasedVideo.Show();
@@ -100,7 +116,7 @@ public class AdmobManager : MonoBehaviour
     
     public void OnClickShowBanner()
     {
-        // Each call builds a new BannerView and overwrites the stored reference.
+        // Each call builds a new BannerView in place of the one before.
         RequestBanner();
     }
 
@@ -108,7 +124,8 @@ public class AdmobManager : MonoBehaviour
 
     public void OnClickShowInterstitial()
     {
-        // Does nothing until the interstitial requested in Start has loaded.
+        // Does nothing until the interstitial requested in Start, or after the last one closed, has
+        // loaded.
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
@@ -117,7 +134,11 @@ public class AdmobManager : MonoBehaviour
 
     public void RequestBanner()
     {
-        // Create a 320x50 banner at the bottom of the screen.
+        // Removes the banner shown before, then creates a 320x50 banner at the bottom of the screen.
+        if (this.bannerView != null)
+        {
+            this.bannerView.Destroy();
+        }
         this.bannerView = new BannerView(bannerID, AdSize.Banner, AdPosition.Bottom);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -127,9 +148,11 @@ public class AdmobManager : MonoBehaviour
 
     public void RequestInterAd()
     {
-        // The local literal is used here, not the interAD field.
-        string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        // The interAD field is used here, as set in the Inspector. Once an interstitial is closed,
+        // the next one is requested.
+        string adUnitId = interAD;
         this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial.OnAdClosed += (sender, args) => RequestInterAd();
         this.interstitial.LoadAd(this.CreateAdRequest());
     }
 
@@ -168,7 +191,7 @@ public class AdmobManager : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
     {
         MonoBehaviour.print("HandleRewardBasedVideoClosed event received");
-        
+        RequestRewardBasedVideo();
     }
 
     /// <summary>

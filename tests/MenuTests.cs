@@ -100,14 +100,19 @@ public class MenuTests
     {
         string loading = Play.Output(() => Play.Open("scoreScene"));
         Assert.Contains("HandleRewardBasedVideoLoaded event received", loading);
+        var ads = Play.Get<AdmobManager>("Ads");
+        ads.interAD = "interstitial-2";
+        ads.adUnitId = "video-2";
         Assert.Contains("ad: banner YOUR_BANNER_AD_UNIT_ID at Bottom", Play.Output(() => Program.Run("click Ads OnClickShowBanner")));
-        Assert.Contains("ad: interstitial", Play.Output(() => Program.Run("click Ads OnClickShowInterstitial")));
-        Assert.Equal("", Play.Output(() => Program.Run("click Ads OnClickShowInterstitial")));
+        Assert.StartsWith("ad: banner YOUR_BANNER_AD_UNIT_ID removed", Play.Output(() => Program.Run("click Ads OnClickShowBanner")));
+        // Once closed, each ad is requested again, under the id now set on the component.
+        Assert.Contains("ad: interstitial YOUR_INTERSTITIAL_AD_UNIT_ID", Play.Output(() => Program.Run("click Ads OnClickShowInterstitial")));
+        Assert.Contains("ad: interstitial interstitial-2", Play.Output(() => Program.Run("click Ads OnClickShowInterstitial")));
 
         string video = Play.Output(() => Program.Run("click Ads OnClickLoadRewardAd"));
         Assert.Contains("HandleRewardBasedVideoRewarded event received for 1 reward", video);
         Assert.True(video.IndexOf("Opened") < video.IndexOf("Started") && video.IndexOf("Rewarded") < video.IndexOf("Closed"));
-        Assert.Contains("not yet", Play.Output(() => Program.Run("click Ads OnClickLoadRewardAd")));
+        Assert.Contains("ad: rewarded video video-2", Play.Output(() => Program.Run("click Ads OnClickLoadRewardAd")));
         Assert.Contains("ad: Unity Ads video", Play.Output(() => Program.Run("click Ads ShowRewardAdUnity")));
     }
 

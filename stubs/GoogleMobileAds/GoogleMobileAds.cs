@@ -1,6 +1,7 @@
 // Plain stand-in for Google Mobile Ads (AdMob): ad services are not rebuilt. No real ad and no
 // network: a load succeeds and raises OnAdLoaded, an ad is loaded until Show, and Show prints what
-// a phone would show; the rewarded video then raises opening, started, rewarded and closed.
+// a phone would show; the interstitial then raises closed, and the rewarded video opening,
+// started, rewarded and closed. A destroyed banner is printed as removed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -50,10 +51,13 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) { Console.WriteLine("ad: banner " + adUnitId + " at " + position); }
+
+        public void Destroy() { Console.WriteLine("ad: banner " + adUnitId + " removed"); }
     }
 
     public class InterstitialAd
     {
+        public event EventHandler<EventArgs> OnAdClosed;
         string adUnitId;
         bool loaded;
 
@@ -67,6 +71,7 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Console.WriteLine("ad: interstitial " + adUnitId);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 

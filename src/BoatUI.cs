@@ -15,10 +15,9 @@ public class BoatUI : MonoBehaviour
     void Start()
     {
         boat = gameObject.GetComponent<Image>();
-        // Runs before boatType is read, so the sprite reflects the current static type (1 on first
-        // load), not the saved value.
-        ChagneSprite();
+        // The saved boatType is read first, so the sprite shows the saved boat.
         type = PlayerPrefs.GetInt("boatType", 0);
+        ChagneSprite();
     }
 
     public void ChagneSprite()

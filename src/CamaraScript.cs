@@ -31,7 +31,7 @@ public class CamaraScript : MonoBehaviour
         }
         else if (courseUp)
         {
-            gameObject.transform.rotation = GetComponentInParent<Transform>().rotation;
+            gameObject.transform.rotation = gameObject.transform.parent.rotation;
         }
         
 

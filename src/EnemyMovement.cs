@@ -39,11 +39,12 @@ public class EnemyMovement : MonoBehaviour
     private void Update()
     {
         // On a lost game every object spawns its drown effect and dies. Destroy takes effect at
-        // the end of the frame, so the rest of Update still runs this frame.
+        // the end of the frame, so Update returns here rather than reach a second Die below.
         if (PlayerLogic.lostGame)
         {
             Instantiate(drownEffect, new Vector2(transform.position.x, transform.position.y), Quaternion.identity);
             Die();
+            return;
         }
            
         behaviourPattern();
@@ -89,7 +90,7 @@ public class EnemyMovement : MonoBehaviour
                 {
                     // In this scene the chaser only moves when within 5 units. The negative step
                     // makes MoveTowards push it away from the player rather than toward it.
-                    gameObject.transform.rotation = Quaternion.Slerp(Quaternion.Inverse(gameObject.transform.rotation), rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
+                    gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
                     if(Vector2.Distance(target, gameObject.transform.position) < 5.0f)
                         gameObject.transform.position = Vector2.MoveTowards(gameObject.transform.position, target, -speedMultiplier * speed * Time.deltaTime * PlayerLogic.timeMultiplier);
                 }
@@ -115,7 +116,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 else if (game == "GameSceneAlternative")
                 {
-                    gameObject.transform.rotation = Quaternion.Slerp(Quaternion.Inverse(gameObject.transform.rotation), rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
+                    gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
                     if (Vector2.Distance(target, gameObject.transform.position) < 5.0f)
                         gameObject.transform.position = Vector2.MoveTowards(gameObject.transform.position, target, -speedMultiplier * speed * Time.deltaTime * PlayerLogic.timeMultiplier);
                 }
@@ -139,7 +140,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 else if (game == "GameSceneAlternative")
                 {
-                    gameObject.transform.rotation = Quaternion.Slerp(Quaternion.Inverse(gameObject.transform.rotation), rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
+                    gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, rotation, speedMultiplier * 5f * Time.deltaTime * PlayerLogic.timeMultiplier);
                     if (Vector2.Distance(target, gameObject.transform.position) < 5.0f)
                         gameObject.transform.position = Vector2.MoveTowards(gameObject.transform.position, target, -speedMultiplier * speed * Time.deltaTime * PlayerLogic.timeMultiplier);
                 }
@@ -148,8 +149,9 @@ public class EnemyMovement : MonoBehaviour
                     Die();
                 }
                 break;
-            // Pickups never move. They are only removed once more than 150 units away.
+            // Pickups never move. They are only removed once more than 150 units from the player.
             case "Sandtimer":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {
@@ -157,6 +159,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Doublepoints":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {
@@ -164,6 +167,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Invincible":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {
@@ -171,6 +175,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Coincollectible":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {
@@ -178,6 +183,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Fuelcollectible":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {
@@ -185,6 +191,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Reset":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 // Reset pickups live in a wider radius of 250 units.
                 if (Vector2.Distance(target, gameObject.transform.position) > 250.0f)
@@ -193,6 +200,7 @@ public class EnemyMovement : MonoBehaviour
                 }
                 break;
             case "Sharkedo":
+                target = PlayerLogic.getPlayerPosition();
                 distance = Vector2.Distance(gameObject.transform.position, target);
                 if (Vector2.Distance(target, gameObject.transform.position) > 150.0f)
                 {

@@ -82,6 +82,8 @@ public class EngineKnob : MonoBehaviour
         // The knob's screen position at press time. Later drags compare the pointer against it to
         // pick a direction.
         centerPoint = RectTransformUtility.WorldToScreenPoint(pointerData.pressEventCamera, rectT.position);
+        // The first drag measures its delta from the press point.
+        prevLeverPosition = position.y;
     }
 
     public void DragEvent(BaseEventData eventData)

@@ -64,7 +64,7 @@ public class Movement : MonoBehaviour
         engineState = engineSlider.value - 3;
         if (!Mathf.Approximately(engineState, engineAspect))
         {
-            engineAspect = emath.chaseValue(engineState, speedAspect, 5);
+            engineAspect = emath.chaseValue(engineState, engineAspect, 5);
         }
 
         speedAspect = emath.chaseValue(engineState, speedAspect, 3 + Mathf.Abs(engineState - 3));

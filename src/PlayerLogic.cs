@@ -80,8 +80,8 @@ public class PlayerLogic : MonoBehaviour
             fuelText.SetText("GONE!");
             Lose();
         }
-        // Overload threshold reads Capacity with default 0, while the label below uses default 4.
-        if (passangers >= PlayerPrefs.GetInt("Capacity", 0) * 4)
+        // Capacity holds 4 passengers a level; the threshold and the label read the same limit.
+        if (passangers >= PlayerPrefs.GetInt("Capacity", 1) * 4)
         {
             passangers = 20;
             overloadSign.SetActive(true);
@@ -92,7 +92,7 @@ public class PlayerLogic : MonoBehaviour
         {
             overloadSign.SetActive(false);
             passangerText.color = Color.black;
-            passangerText.SetText("" + passangers + "/" + (PlayerPrefs.GetInt("Capacity", 4) * 4 + 4));
+            passangerText.SetText("" + passangers + "/" + PlayerPrefs.GetInt("Capacity", 1) * 4);
         }
 
 
@@ -117,7 +117,8 @@ public class PlayerLogic : MonoBehaviour
             }
             else
             {
-                // Power-up timers count down in real seconds, not scaled by timeMultiplier.
+                // Power-up timers count down in real seconds, not scaled by timeMultiplier, and
+                // stand still while paused.
                 if (slowedTimeTimer > 0)
                 {
                     slowedTimeTimer -= 1 * Time.deltaTime;
@@ -134,7 +135,8 @@ public class PlayerLogic : MonoBehaviour
             }
             if (doublePointsTimer > 0)
             {
-                doublePointsTimer -= 1 * Time.deltaTime;
+                if (timeMultiplier != 0)
+                    doublePointsTimer -= 1 * Time.deltaTime;
                 pointsMultiplier = 2;
                 doublePointsBorderLine.gameObject.SetActive(true);
             }
@@ -148,7 +150,8 @@ public class PlayerLogic : MonoBehaviour
 
             if (invincibleTimer > 0)
             {
-                invincibleTimer -= 1 * Time.deltaTime;
+                if (timeMultiplier != 0)
+                    invincibleTimer -= 1 * Time.deltaTime;
                 invincibleBorderLine.gameObject.SetActive(true);
                 barrage.SetActive(true);
             }
@@ -232,14 +235,14 @@ public class PlayerLogic : MonoBehaviour
     }
 
     public int calculateExperience(float pointsGained){
-        // Natural log of points; at 0 points this gives 10 plus the cast of negative infinity.
-        experience = 10 + (int)Mathf.Log(pointsGained);
-        return 10 + (int)Mathf.Log(pointsGained);
+        // Natural log of points; scores below 1 count as 1, so they give 10.
+        experience = 10 + (int)Mathf.Log(Mathf.Max(pointsGained, 1));
+        return 10 + (int)Mathf.Log(Mathf.Max(pointsGained, 1));
     }
     public int calculateCoins(int earned){
         // Adds half the square root of points plus twice its natural log; e.g. 100 points add
-        // 5+9=14.
-        return earned + (int)(0.5f * Mathf.Sqrt(points) + 2*Mathf.Log(points));
+        // 5+9=14. Scores below 1 count as 1, so they add nothing.
+        return earned + (int)(0.5f * Mathf.Sqrt(Mathf.Max(points, 1)) + 2*Mathf.Log(Mathf.Max(points, 1)));
     }
 
     public static void expUp(float gain){

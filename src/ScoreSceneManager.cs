@@ -65,13 +65,17 @@ public class ScoreSceneManager : MonoBehaviour
         {
             coinsEarned.text = "Negative score? No coins!";
             // Stops the count-up before its first wait ends, so the exit and retry buttons are
-            // never turned on by CoinFiller here.
+            // turned on here instead of by CoinFiller.
             StopAllCoroutines();
+            exitButton.SetActive(true);
+            retryButton.SetActive(true);
         }
         else if (PlayerPrefs.GetInt("lastScore", 0) == 0)
         {
             coinsEarned.text = "Zero score = zero coins!";
             StopAllCoroutines();
+            exitButton.SetActive(true);
+            retryButton.SetActive(true);
         }
 
     }

@@ -115,6 +115,16 @@ public class ChaserTests
         spawner.spawn(0);
         Engine.Run(1);
         Assert.Equal(count, PlayerLogic.amountOfSpawnedObjects);
+
+        // Far from the origin a pickup by the boat stays, and goes once 150 units behind it.
+        var boat = GameObject.Find("Boat").transform;
+        boat.position = new Vector3(500, 0, 0);
+        var coin = Object.Instantiate(spawner.coinCollectible, boat.position + new Vector3(0, 20, 0), Quaternion.identity);
+        Engine.Frame(0.02f);
+        Assert.False(coin == null);
+        boat.position = new Vector3(500, 200, 0);
+        Engine.Run(0.1f);
+        Assert.True(coin == null);
     }
 
     [Theory]

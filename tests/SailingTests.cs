@@ -42,10 +42,12 @@ public class SailingTests
     [Fact]
     public void FullBoatShowsMaxAndTheOverloadSignAndSailsSlower()
     {
+        Play.Open("GameScene");
+        Assert.Null(GameObject.Find("OverloadSign"));
         var boat = OpenCalmSea();
         Program.Run("slide EngineSlider 10");
         Program.Run("wait 1");
-        Assert.Equal("0/8", Play.Get<TMP_Text>("Passangers").text);
+        Assert.Equal("0/4", Play.Get<TMP_Text>("Passangers").text);
         Assert.Null(GameObject.Find("OverloadSign"));
         float y = boat.position.y;
         Program.Run("wait 1");
@@ -97,6 +99,15 @@ public class SailingTests
         // 10 + ln 100; coins: 10 found + sqrt(100) / 2 + 2 ln 100.
         Assert.Equal(14, PlayerPrefs.GetInt("experience", 0));
         Assert.Equal(5 + 24, PlayerPrefs.GetInt("coinsTotal", 0));
+
+        // A run that ends on zero points gives 10 experience and only the coins found.
+        Play.OpenCalmSea(("coinsTotal", 5));
+        PlayerLogic.points = 0;
+        PlayerLogic.coinsCollected = 10;
+        PlayerLogic.fuel = -1;
+        Program.Run("wait 1");
+        Assert.Equal(10, PlayerPrefs.GetInt("experience", 0));
+        Assert.Equal(5 + 10, PlayerPrefs.GetInt("coinsTotal", 0));
     }
 
     [Fact]
@@ -126,10 +137,9 @@ public class SailingTests
         Assert.InRange(camera.transform.rotation.z, -0.01f, 0.01f);
 
         Program.Run("click Camera changeOrientation");
-        Quaternion onBoat = camera.transform.localRotation;
         Program.Run("wait 1");
         Assert.True(camera.transform.rotation.z < -0.1f);
-        Assert.Equal(onBoat.z, camera.transform.localRotation.z, 3);
+        Assert.Equal(GameObject.Find("Boat").transform.rotation.z, camera.transform.rotation.z, 3);
     }
 
     [Fact]
@@ -193,7 +203,7 @@ public class SailingTests
         Assert.Equal(0.02f, emath.chaseValue(1, 0), 5);
         Assert.Equal(0.98f, emath.chaseValue(0, 1), 5);
         Assert.Equal(1f, emath.chaseValue(1, 1));
-        Assert.Equal(1.01f, emath.chaseValue(1, 0.99f), 5);
+        Assert.Equal(1f, emath.chaseValue(1, 0.99f), 5);
         Assert.Equal(0.1f, emath.chaseValue(1, 0, 5), 5);
         Assert.Equal(-0.1f, emath.chaseValue(-1, 0, 5), 5);
         Assert.Equal(-1f, emath.chaseValue(-1, -1, 5));
@@ -229,5 +239,11 @@ public class SailingTests
         Program.Run("release EngineKnob -60 101");
         Assert.Equal(-1f, knob.GetNormalizedValue());
         Assert.Equal(-100f, knob.GetEngineOrder());
+
+        // A new press starts the next drag from where the pointer went down.
+        Engine.Frame(0.02f);
+        Program.Run("press EngineKnob -60 -100");
+        Program.Run("drag EngineKnob -60 -90");
+        Assert.Equal(-90f, knob.GetEngineOrder());
     }
 }

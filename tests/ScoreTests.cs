@@ -33,13 +33,14 @@ public class ScoreTests
     [Theory]
     [InlineData(0, "Zero score = zero coins!")]
     [InlineData(-5, "Negative score? No coins!")]
-    public void NoCoinsForZeroOrNegativeScores(int score, string message)
+    public void NoCoinsForZeroOrNegativeScoresButTheButtonsShow(int score, string message)
     {
         PlayerLogic.coinsCollected = 20;
         Play.Open("scoreScene", ("lastScore", score), ("hiscore", 100));
         Program.Run("wait 3");
         Assert.Equal(message, Text("CoinsEarned"));
-        Assert.Null(GameObject.Find("Exit"));
+        Assert.NotNull(GameObject.Find("Exit"));
+        Assert.NotNull(GameObject.Find("Retry"));
         Assert.False(Play.Get<Animator>("Trophy").enabled);
     }
 

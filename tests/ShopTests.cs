@@ -101,9 +101,10 @@ public class ShopTests
         BoatUI.type = 2;
         Play.Open("havenScene", ("boatType", 3));
         var preview = Play.Get<Image>("BoatPreview");
-        Assert.Equal("boat2", preview.sprite.name);
-        Program.Run("click BoatPreview ChagneSprite");
         Assert.Equal("boat3", preview.sprite.name);
+        BoatUI.type = 2;
+        Program.Run("click BoatPreview ChagneSprite");
+        Assert.Equal("boat2", preview.sprite.name);
     }
 
     [Fact]

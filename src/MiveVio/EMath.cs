@@ -29,13 +29,13 @@ namespace MiveVio
             }
             else if (current < value)
             {
-                // The step is not clamped, e.g. chasing 1 from 0.99 with deltaTime 0.02 gives
-                // 1.01, and the next frame steps back.
-                current = current + 1 * Time.deltaTime;
+                // The step stops at the value, e.g. chasing 1 from 0.99 with deltaTime 0.02 gives
+                // 1.
+                current = Mathf.Min(current + 1 * Time.deltaTime, value);
             }
             else if (current > value)
             {
-                current = current - 1 * Time.deltaTime;
+                current = Mathf.Max(current - 1 * Time.deltaTime, value);
             }
 
             return current;
@@ -51,11 +51,11 @@ namespace MiveVio
             }
             else if (current < value)
             {
-                current = current + speed * Time.deltaTime;
+                current = Mathf.Min(current + speed * Time.deltaTime, value);
             }
             else if (current > value)
             {
-                current = current - speed * Time.deltaTime;
+                current = Mathf.Max(current - speed * Time.deltaTime, value);
             }
 
             return current;

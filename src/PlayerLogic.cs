@@ -53,6 +53,10 @@ public class PlayerLogic : MonoBehaviour
         lostHelper = false;
         isReset = false;
         resetNeeded = false;
+        // The power-up timers are static too, so none is carried over from the last run.
+        doublePointsTimer = 0;
+        slowedTimeTimer = 0;
+        invincibleTimer = 0;
 
         if (PlayerPrefs.GetInt("Compass", 0) == 1 && PlayerPrefs.GetInt("FragCounter",0) == 1)
         {

@@ -89,6 +89,7 @@ public class SailingTests
         PlayerPrefs.SetInt("coinsTotal", 5);
         PlayerLogic.points = 100;
         PlayerLogic.coinsCollected = 10;
+        PlayerLogic.invincibleTimer = 5;
         PlayerLogic.fuel = -1;
         Program.Run("wait 1");
 
@@ -100,8 +101,10 @@ public class SailingTests
         Assert.Equal(14, PlayerPrefs.GetInt("experience", 0));
         Assert.Equal(5 + 24, PlayerPrefs.GetInt("coinsTotal", 0));
 
-        // A run that ends on zero points gives 10 experience and only the coins found.
-        Play.OpenCalmSea(("coinsTotal", 5));
+        // The next run starts with no power-up left, and one that ends on zero points gives 10
+        // experience and only the coins found.
+        Play.Open("GameScene", ("coinsTotal", 5));
+        Assert.Equal(0, PlayerLogic.invincibleTimer);
         PlayerLogic.points = 0;
         PlayerLogic.coinsCollected = 10;
         PlayerLogic.fuel = -1;

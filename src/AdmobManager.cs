@@ -23,8 +23,7 @@ public class AdmobManager : MonoBehaviour
     {
         
         // The appID field, as set in the Inspector, is what gets passed to Initialize.
-        string appId = appID;
-        MobileAds.Initialize(appId);
+        MobileAds.Initialize(appID);
 
         Advertisement.Initialize("");
 
@@ -92,10 +91,8 @@ public class AdmobManager : MonoBehaviour
     private void RequestRewardBasedVideo()
     {
         // The request uses the adUnitId field, as set in the Inspector.
-        string adUnitId = this.adUnitId;
-
         AdRequest request = new AdRequest.Builder().Build();
-        this.rewardBasedVideo.LoadAd(request, adUnitId);
+        this.rewardBasedVideo.LoadAd(request, this.adUnitId);
     }
 
     public void OnClickLoadRewardAd()
@@ -150,8 +147,7 @@ public class AdmobManager : MonoBehaviour
     {
         // The interAD field is used here, as set in the Inspector. Once an interstitial is closed,
         // the next one is requested.
-        string adUnitId = interAD;
-        this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial = new InterstitialAd(interAD);
         this.interstitial.OnAdClosed += (sender, args) => RequestInterAd();
         this.interstitial.LoadAd(this.CreateAdRequest());
     }

@@ -88,7 +88,7 @@ public class EnemySpawner : MonoBehaviour
         // (randomPlace − 0.5) × 6.28 spans roughly −π to π, a full circle. Sin gives x and cos
         // gives y, so a roll of 0.5 places the object straight above.
         Vector2 offset = new Vector2(newDistance * Mathf.Sin((randomPlace - 0.5f) * 6.28f), newDistance * Mathf.Cos((randomPlace - 0.5f) * 6.28f));
-        spawnedObject = Instantiate(rollEnemyType(randomType, instruction), offset + (Vector2)gameObject.transform.position, Quaternion.identity) as GameObject;
+        spawnedObject = Instantiate(rollEnemyType(randomType, instruction), offset + (Vector2)gameObject.transform.position, Quaternion.identity);
     }
 
     GameObject rollEnemyType(float random, int instruction)
